@@ -569,8 +569,8 @@ namespace SLCounter{
 			// 多重起動チェック
 			if(isAlreadyRunning()) {
 				System.Windows.Forms.MessageBox.Show("SLCounterは既に起動しています", "SLCounter二重起動チェック");
-				// Exit posts a shutdown request, and the rest of this handler still runs after it.
 				System.Windows.Forms.Application.Exit();
+				return;
 			}
 
 			// コンフ読み込んで前回のパス取得
@@ -1152,9 +1152,9 @@ namespace SLCounter{
 		/// <param name="fpath"></param>
 		/// <returns>パスのうちファイル名部分</returns>
 		private string getFileNameOnly(string fpath) {
-			char[] cqu = new char[]{'\\'};
-			// The path is split on backslash only, and the last segment is the file name. A path
-			// without a backslash is returned whole.
+			char[] cqu = new char[]{'\\', '/'};
+			// The path is split on backslash and slash, and the last segment is the file name. A
+			// path without either is returned whole.
 			string[] fparts = fpath.Split(cqu);
 			if(fparts != null && fparts.Length > 0) {
 				return fparts[fparts.Length -1];
