@@ -1248,6 +1248,8 @@ namespace SLCounter{
 			confForm.selExecOnLoad = this.selExecOnLoad;
 			confForm.selContainsLowerDir = this.selContainsLowerDir;
 			DialogResult dr = confForm.ShowDialog(this);
+			// 結果は項目に残るので、ここで画面を破棄する
+			confForm.Dispose();
 			// On Cancel none of the fields, checkboxes or conf entries change.
 			if(dr == System.Windows.Forms.DialogResult.Cancel) {
 				return;
