@@ -739,20 +739,20 @@ namespace SLCounter{
 		/// <param name="e"></param>
 		private void dataGridView_CellDoubleClick(object sender, System.Windows.Forms.DataGridViewCellEventArgs e) {
 			// ヘッダーセルのダブルクリックの場合、中の値をソートする
-			int hdrclmnIndex = e.ColumnIndex;
-			int hdrrowIndex = e.RowIndex;
+			int columnIndex = e.ColumnIndex;
+			int rowIndex = e.RowIndex;
 			// A double-click on the header of the No. column (row -1) rebuilds the grid from the
 			// stored flist and finfoList without counting again.
-			if(hdrclmnIndex == 0 && hdrrowIndex == -1) {
+			if(columnIndex == 0 && rowIndex == -1) {
 				this.setListToGridView();
 				return;
 			}
 
 			// データ行・ファイル名セルのダブルクリックの場合エディタを起動する
-			if(hdrrowIndex >= 0 && hdrclmnIndex == 1) {
+			if(rowIndex >= 0 && columnIndex == 1) {
 				// Cell 1 keeps the full path in its tooltip, because the visible text is only the
 				// file name. The CSV export also reads this tooltip.
-				string dtarowFileName = this.dataGridView.Rows[hdrrowIndex].Cells[1].ToolTipText;
+				string dtarowFileName = this.dataGridView.Rows[rowIndex].Cells[1].ToolTipText;
 				this.displayFile(dtarowFileName);
 			}
 
@@ -787,7 +787,7 @@ namespace SLCounter{
 		/// <param name="fpath"></param>
 		/// <returns></returns>
 		public string[][] readConfig(string fpath) {
-			char[] cqu = new char[]{'='};
+			char[] separator = new char[]{'='};
 
 			System.Collections.ArrayList retList = new System.Collections.ArrayList();
 			// ファイル無い場合は無視
@@ -805,11 +805,11 @@ namespace SLCounter{
 				string strLine = null;
 				while (( strLine = reader.ReadLine()) != null) {
 					if(strLine.Length > 0) {
-						int titleIndex = strLine.IndexOf("#");
+						int commentIndex = strLine.IndexOf("#");
 						// 最初の文字が「#」の場合はコメント行なので無視
-						if(titleIndex != 0) {
+						if(commentIndex != 0) {
 							// 「＝」２つ以上つながっている可能性も否めないので、先頭一個を条件に分割する
-							string[] eqStr = strLine.Split(cqu, 2);
+							string[] eqStr = strLine.Split(separator, 2);
 							retList.Add(eqStr);
 						}
 					}
@@ -825,8 +825,8 @@ namespace SLCounter{
 			// 多次元配列に詰め替える
 			int strAryCnt = retList.Count;
 			string[][] retStrAry = new string[strAryCnt][];
-			for(int joj = 0; joj < strAryCnt; joj++) {
-				retStrAry[joj] = (string[])retList[joj];
+			for(int i = 0; i < strAryCnt; i++) {
+				retStrAry[i] = (string[])retList[i];
 			}
 			return retStrAry;
 		}
@@ -1152,10 +1152,10 @@ namespace SLCounter{
 		/// <param name="fpath"></param>
 		/// <returns>パスのうちファイル名部分</returns>
 		private string getFileNameOnly(string fpath) {
-			char[] cqu = new char[]{'\\', '/'};
+			char[] separators = new char[]{'\\', '/'};
 			// The path is split on backslash and slash, and the last segment is the file name. A
 			// path without either is returned whole.
-			string[] fparts = fpath.Split(cqu);
+			string[] fparts = fpath.Split(separators);
 			if(fparts != null && fparts.Length > 0) {
 				return fparts[fparts.Length -1];
 			}
