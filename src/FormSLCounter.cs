@@ -772,13 +772,8 @@ namespace SLCounter{
 				System.Windows.Forms.MessageBox.Show(ex.ToString());
 				return null;
 			}
-			int mver = fileversion.FileMajorPart;
 			// Only major and minor are shown. For example, 2 and 13 give "2.13".
-			string verStr = mver.ToString();
-			int mminor = fileversion.FileMinorPart;
-			verStr = verStr + "." + mminor.ToString();
-
-			return verStr;
+			return fileversion.FileMajorPart.ToString() + "." + fileversion.FileMinorPart.ToString();
 		}
 
 		/// <summary>
@@ -1178,8 +1173,7 @@ namespace SLCounter{
 			}
 			// Left-pads to a width of 12. For "345" that is 9 spaces + "345". A value longer than
 			// 12 is returned unpadded, and null becomes 12 spaces.
-			string retVal = padStr.Substring(vallen) + val;
-			return retVal;
+			return padStr.Substring(vallen) + val;
 		}
 		
 		/// <summary>
@@ -1369,8 +1363,7 @@ namespace SLCounter{
 		/// </summary>
 		/// <returns></returns>
 		private string getCurTimeStr(){
-			string dateStr = DateTime.Now.ToString("yyyyMMddHHmmss");
-			return dateStr;
+			return DateTime.Now.ToString("yyyyMMddHHmmss");
 		}
 		
 		/// <summary>
